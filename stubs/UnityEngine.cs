@@ -117,7 +117,7 @@ namespace UnityEngine
 
     public static class Engine
     {
-        public class Timer { public MonoBehaviour owner; public IEnumerator routine; public string method; public float due; }
+        internal class Timer { public MonoBehaviour owner; public IEnumerator routine; public string method; public float due; }
         public static List<GameObject> objects = new List<GameObject>();
         public static Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         public static Dictionary<string, int> prefs = new Dictionary<string, int>();
