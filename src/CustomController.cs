@@ -119,7 +119,7 @@ public class CustomController : MonoBehaviour
 
     void Start()
     {
-
+        Time.timeScale = 1;
         if (LevelManager.Instance.currentLevel.path == HorsePaths.path1)
         {
             // Only the first route shows the info screen. InfoScreenFunc hides it again.
@@ -130,8 +130,6 @@ public class CustomController : MonoBehaviour
         // Kept here because Next replaces currentLevel before setting the new number.
         levelNum = LevelManager.Instance.currentLevel.LevelNumber;
         #endregion
-
-        Time.timeScale = 1;
     }
     public void Restart()
     {

@@ -11,9 +11,13 @@ public class LevelController : MonoBehaviour {
     public GameObject Loading;
     public LevelManager[] levels;
     public GameObject OnButtonClick;
+    static LevelController kept;
     // Use this for initialization
     void Start () {
-        // Kept alive across scene loads so its levels array stays reachable during play.
+        // Kept alive across scene loads so its levels array stays reachable during play. The copy
+        // kept from an earlier visit goes, as this scene's buttons call this one.
+        if (kept != null) Destroy(kept.gameObject);
+        kept = this;
         DontDestroyOnLoad(this.transform.gameObject);
         // "OpenLevels" counts unlocked levels. A missing key reads 0, so the count starts at 1 and
         // is capped at 9 here.

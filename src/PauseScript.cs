@@ -17,7 +17,8 @@ public class PauseScript : MonoBehaviour {
     public Sprite CheckImg;
     public GameObject ButtonSound;
     /// <summary>
-    /// Each flag tracks only its own button. Touch starts selected and sound starts on.
+    /// The flags follow the selected scheme, so each press clears the others. Touch starts selected;
+    /// sound follows AudioListener.volume, which outlives scene loads.
     /// </summary>
     bool isClickTouch = true;
     bool isClicktilt;
@@ -25,7 +26,7 @@ public class PauseScript : MonoBehaviour {
     bool IsClickSound = true;
 	// Use this for initialization
 	void Start () {
-	
+        IsClickSound = AudioListener.volume > 0;
 	}
 	
 	// Update is called once per frame
@@ -44,8 +45,7 @@ public class PauseScript : MonoBehaviour {
     public void OnClickTouch()
     {
         ButtonSound.GetComponent<AudioSource>().Play();
-        // Touch means both keys are 0. Pressing touch while it is selected sets steering to 1 and
-        // leaves isOnTilt unchanged.
+        // Touch means both keys are 0. Pressing touch while it is selected selects steering.
         if (!isClickTouch)
         {
             PlayerPrefs.SetInt("isOnTilt", 0);
@@ -54,14 +54,18 @@ public class PauseScript : MonoBehaviour {
             SteeringBtn.GetComponent<Image>().sprite = CrossImg;
             TiltBtn.GetComponent<Image>().sprite = CrossImg;
             isClickTouch = true;
+            isClicktilt = false;
+            IsClickSteering = false;
         }
         else
         {
             PlayerPrefs.SetInt("isOnSteering", 1);
+            PlayerPrefs.SetInt("isOnTilt", 0);
             TouchBtn.GetComponent<Image>().sprite = CrossImg;
             SteeringBtn.GetComponent<Image>().sprite = CheckImg;
             TiltBtn.GetComponent<Image>().sprite = CrossImg;
             isClickTouch = false;
+            IsClickSteering = true;
         }
     }
     public void OnClickTilit()
@@ -75,6 +79,8 @@ public class PauseScript : MonoBehaviour {
             SteeringBtn.GetComponent<Image>().sprite = CrossImg;
             TouchBtn.GetComponent<Image>().sprite = CrossImg;
             isClicktilt = true;
+            isClickTouch = false;
+            IsClickSteering = false;
         }
         else
         {
@@ -84,6 +90,7 @@ public class PauseScript : MonoBehaviour {
             SteeringBtn.GetComponent<Image>().sprite = CrossImg;
             TouchBtn.GetComponent<Image>().sprite = CheckImg;
             isClicktilt = false;
+            isClickTouch = true;
         }
     }
 
@@ -98,6 +105,8 @@ public class PauseScript : MonoBehaviour {
             SteeringBtn.GetComponent<Image>().sprite = CheckImg;
             TouchBtn.GetComponent<Image>().sprite = CrossImg;
             IsClickSteering = true;
+            isClickTouch = false;
+            isClicktilt = false;
         }
         else
         {
@@ -107,6 +116,7 @@ public class PauseScript : MonoBehaviour {
             SteeringBtn.GetComponent<Image>().sprite = CrossImg;
             TouchBtn.GetComponent<Image>().sprite = CheckImg;
             IsClickSteering = false;
+            isClickTouch = true;
         }
     }
     public void OnclickSound()

@@ -31,12 +31,16 @@ public class Player : MonoBehaviour
     float temp2;
     GoogleMobileAds.Api.BannerView bannerView; 
     GoogleMobileAds.Api.InterstitialAd interstitial;
+    void Awake()
+    {
+        // Resets timeScale, since a pause from an earlier scene carries over. Awake runs before
+        // every Start, so the info screen's pause in CustomController.Start stands.
+        Time.timeScale = 1;
+    }
     // Use this for initialization
     void Start ()
     {
 
-        // Resets timeScale, since a pause from an earlier scene carries over.
-        Time.timeScale = 1;
         temp1 = Hand1.transform.position.y;
         temp2 = Hand2.transform.position.y;
 	}

@@ -31,7 +31,11 @@ namespace UnityEngine
     public class Object
     {
         public string name;
-        public static void Destroy(Object obj) { var c = (Component)obj; c.gameObject.components.Remove(c); }
+        public static void Destroy(Object obj)
+        {
+            if (obj is GameObject g) { Engine.objects.RemoveAll(o => o.transform.IsChildOf(g.transform)); return; }
+            var c = (Component)obj; c.gameObject.components.Remove(c);
+        }
         public static void DontDestroyOnLoad(Object target) { ((GameObject)target).kept = true; }
         public static T FindObjectOfType<T>() { return Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null); }
     }
@@ -78,6 +82,7 @@ namespace UnityEngine
         List<Transform> children = new List<Transform>();
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
+        public bool IsChildOf(Transform t) { return this == t || (parent != null && parent.IsChildOf(t)); }
         public void SetParent(Transform p) { if (parent != null) parent.children.Remove(this); parent = p; p.children.Add(this); }
         public Vector3 localEulerAngles
         {

@@ -70,31 +70,33 @@ public class JobTests
     [Fact]
     public void FirstRouteShowsInfoUntilOk()
     {
-        Play("click Play", "click Level1");
+        Play("click Play", "click Level1", "wait 3");
         Assert.True(Active("Info"));
-        Play("click InfoOk");
+        Assert.Equal("01 : 30", TimeText());
+        Play("click InfoOk", "wait 0.5");
         Assert.False(Active("Info"));
+        Assert.Equal("01 : 29", TimeText());
     }
 
     [Fact]
     public void CountdownEndsInDefeat()
     {
-        Play("click Play", "click Level1", "wait 84");
+        Play("click Play", "click Level1", "click InfoOk", "wait 84");
         Assert.Equal("00 : 05", TimeText());
         Play("wait 6");
         Assert.True(Active("Defeat"));
         Assert.Equal(0, Time.timeScale);
         Play("click Restart");
         Assert.False(Active("Defeat"));
-        Assert.Equal("01 : 29", TimeText());
-        Play("wait 90", "click MainMenu");
+        Assert.Equal("01 : 30", TimeText());
+        Play("click InfoOk", "wait 91", "click MainMenu");
         Assert.Equal(0, Application.loadedLevel);
     }
 
     [Fact]
     public void PauseStopsTheCountdown()
     {
-        Play("click Play", "click Level1", "click PauseBtn", "wait 5");
+        Play("click Play", "click Level1", "click InfoOk", "click PauseBtn", "wait 5");
         Assert.True(Active("PauseDialog"));
         Assert.Equal("01 : 29", TimeText());
         Play("click Resume", "wait 2");
@@ -107,17 +109,20 @@ public class JobTests
     [Fact]
     public void SettingsStoreControlsAndSound()
     {
-        Play("click Play", "click Level1", "click SettingsBtn", "click TiltBtn");
+        PlayerPrefs.SetInt("isOnTilt", 1);
+        Play("click Play", "click Level1", "click SettingsBtn", "click TouchBtn");
+        Assert.Equal((0, 1), (PlayerPrefs.GetInt("isOnTilt"), PlayerPrefs.GetInt("isOnSteering")));
+        Play("click TiltBtn");
         Assert.Equal(0, Time.timeScale);
         Assert.True(Obj("ButtonSound").GetComponent<AudioSource>().isPlaying);
         Assert.Equal((1, 0), (PlayerPrefs.GetInt("isOnTilt"), PlayerPrefs.GetInt("isOnSteering")));
         Assert.Equal(new[] { "Cross", "Check", "Cross" }, Sprites("TouchBtn", "TiltBtn", "SteeringBtn"));
-        Play("click SteeringBtn");
-        Assert.Equal((0, 1), (PlayerPrefs.GetInt("isOnTilt"), PlayerPrefs.GetInt("isOnSteering")));
-        Assert.Equal(new[] { "Cross", "Cross", "Check" }, Sprites("TouchBtn", "TiltBtn", "SteeringBtn"));
-        Play("click TouchBtn", "click TouchBtn");
+        Play("click TouchBtn");
         Assert.Equal((0, 0), (PlayerPrefs.GetInt("isOnTilt"), PlayerPrefs.GetInt("isOnSteering")));
         Assert.Equal(new[] { "Check", "Cross", "Cross" }, Sprites("TouchBtn", "TiltBtn", "SteeringBtn"));
+        Play("click SteeringBtn", "click TiltBtn", "click SteeringBtn");
+        Assert.Equal((0, 1), (PlayerPrefs.GetInt("isOnTilt"), PlayerPrefs.GetInt("isOnSteering")));
+        Assert.Equal(new[] { "Cross", "Cross", "Check" }, Sprites("TouchBtn", "TiltBtn", "SteeringBtn"));
         Play("click SoundBtn");
         Assert.Equal(0, AudioListener.volume);
         Assert.Equal("Cross", Sprites("SoundBtn")[0]);
@@ -133,7 +138,7 @@ public class JobTests
     [Fact]
     public void SlidersTurnTheArmOverASecond()
     {
-        Play("click Play", "click Level1", "slide JointSlider 40", "wait 0.4");
+        Play("click Play", "click Level1", "click InfoOk", "slide JointSlider 40", "wait 0.4");
         Assert.Equal(20, AngleX("Joints"), 1);
         Play("wait 1", "slide JawSlider 30", "click PauseBtn", "wait 1");
         Assert.Equal(40, AngleX("Joints"), 1);
