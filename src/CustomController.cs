@@ -21,7 +21,7 @@ public class CustomController : MonoBehaviour
 
     bool stopTimer;
     float timer;
-    float tempTimer;
+    float startTime;
     bool isLost;
     public Text timeText;
     int min;
@@ -43,16 +43,16 @@ public class CustomController : MonoBehaviour
 
     public GameObject PointerArrow;
 
-    int n1;
+    int timeLeftPercent;
     int n2;
 
     void Awake()
     {
 
-        // The countdown starts from the level's TimeInSeconds. tempTimer keeps that start value so
+        // The countdown starts from the level's TimeInSeconds. startTime keeps that start value so
         // Update can work out the fraction left.
         timer = LevelManager.Instance.currentLevel.TimeInSeconds;
-        tempTimer = timer;
+        startTime = timer;
         // Each path value turns on one route and puts the truck at its start. Routes are shared:
         // path3, path6 and path10 all use Paths[2].
         if (LevelManager.Instance.currentLevel.path == HorsePaths.path1)
@@ -188,10 +188,10 @@ public class CustomController : MonoBehaviour
             Timer();
         }
         #region Score Animations and Functionality
-        // Remaining time as a whole percentage of the start time. With 45 of 90 seconds left, n1
-        // is 50 and n2 is 150.
-        n1 = (int)((timer / tempTimer) * 100);
-        n2 = n1 + 100;
+        // Remaining time as a whole percentage of the start time. With 45 of 90 seconds left,
+        // timeLeftPercent is 50 and n2 is 150.
+        timeLeftPercent = (int)((timer / startTime) * 100);
+        n2 = timeLeftPercent + 100;
         #endregion
 
     }

@@ -17,17 +17,17 @@ public class Magnetic : MonoBehaviour
     public Vector3 m_Position;
     public float m_Radius;
     public float m_Force;
-    bool check = false;
-    bool check2 = false;
+    bool isGarbageCollected = false;
+    bool isHintShown = false;
     
     Collider Col;
     Collider Col2;
     int Count = 0;
-    Player Counter;
+    Player player;
     
     void Start()
     {
-        Counter = FindObjectOfType<Player>();
+        player = FindObjectOfType<Player>();
     }
 
     void Update()
@@ -60,20 +60,20 @@ public class Magnetic : MonoBehaviour
             Truck.transform.GetChild(0).gameObject.SetActive(false);
             Truck.transform.GetChild(1).gameObject.SetActive(true);
             
-            check = true;
+            isGarbageCollected = true;
             other.transform.position = new Vector3(this.gameObject.transform.GetChild(Count).position.x, this.gameObject.transform.GetChild(Count).position.y, this.gameObject.transform.GetChild(Count).position.z);
 
         }
-        if (other.gameObject.tag == "Cube" && !check2)
+        if (other.gameObject.tag == "Cube" && !isHintShown)
         {
-            // check2 limits the camera hint pause to once per scene load.
-            check2 = true;
+            // isHintShown limits the camera hint pause to once per scene load.
+            isHintShown = true;
             Time.timeScale = 0;
             CameraImage.SetActive(true);
             
         }
-        // check is set only after at least one piece of garbage has been collected.
-        if (other.gameObject.tag == "Finish" && check)
+        // The dump starts tipping only after at least one piece of garbage has been collected.
+        if (other.gameObject.tag == "Finish" && isGarbageCollected)
         {
           
             StartCoroutine(wait(other));

@@ -27,8 +27,8 @@ public class Player : MonoBehaviour
     bool isDone;
     public int PivotCount = 0;
     string result;
-    float temp1;
-    float temp2;
+    float hand1StartY;
+    float hand2StartY;
     GoogleMobileAds.Api.BannerView bannerView; 
     GoogleMobileAds.Api.InterstitialAd interstitial;
     void Awake()
@@ -41,8 +41,8 @@ public class Player : MonoBehaviour
     void Start ()
     {
 
-        temp1 = Hand1.transform.position.y;
-        temp2 = Hand2.transform.position.y;
+        hand1StartY = Hand1.transform.position.y;
+        hand2StartY = Hand2.transform.position.y;
 	}
 	
 	// Update is called once per frame
