@@ -204,8 +204,8 @@ public class CustomController : MonoBehaviour
         {
             min = (int)timer / 60;
             sec = (int)timer % 60;
-            minsString = string.Empty + min;
-            secString = string.Empty + sec;
+            minsString = min.ToString();
+            secString = sec.ToString();
             if (sec < 10)
             {
                 secString = "0" + secString;

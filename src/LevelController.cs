@@ -18,7 +18,7 @@ public class LevelController : MonoBehaviour {
         // kept from an earlier visit goes, as this scene's buttons call this one.
         if (kept != null) Destroy(kept.gameObject);
         kept = this;
-        DontDestroyOnLoad(this.transform.gameObject);
+        DontDestroyOnLoad(gameObject);
         // "OpenLevels" counts unlocked levels. A missing key reads 0, so the count starts at 1 and
         // is capped at 9 here.
         if(PlayerPrefs.GetInt("OpenLevels") == 0)

@@ -61,7 +61,7 @@ public class Magnetic : MonoBehaviour
             Truck.transform.GetChild(1).gameObject.SetActive(true);
             
             isGarbageCollected = true;
-            other.transform.position = new Vector3(this.gameObject.transform.GetChild(Count).position.x, this.gameObject.transform.GetChild(Count).position.y, this.gameObject.transform.GetChild(Count).position.z);
+            other.transform.position = this.gameObject.transform.GetChild(Count).position;
 
         }
         if (other.gameObject.tag == "Cube" && !isHintShown)
@@ -93,8 +93,8 @@ public class Magnetic : MonoBehaviour
         this.gameObject.transform.GetChild(0).gameObject.SetActive(true);
         this.gameObject.transform.GetChild(1).gameObject.SetActive(false);
         // The animated truck takes the pose of MainTruck's child 2 before the two are swapped.
-        AnimTrcuk.transform.position = MainTruck.transform.GetChild(2).transform.position;
-        AnimTrcuk.transform.rotation = MainTruck.transform.GetChild(2).transform.rotation;
+        AnimTrcuk.transform.position = MainTruck.transform.GetChild(2).position;
+        AnimTrcuk.transform.rotation = MainTruck.transform.GetChild(2).rotation;
         AnimTrcuk.SetActive(true);
         MainTruck.SetActive(false);
     }

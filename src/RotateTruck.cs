@@ -33,7 +33,7 @@ public class RotateTruck : MonoBehaviour {
     IEnumerator wait()
     {
         yield return new WaitForSeconds(1);
-        for (int i = 0; i < Joint.gameObject.transform.childCount; i++)
+        for (int i = 0; i < Joint.transform.childCount; i++)
         { 
             // Making the children non-kinematic lets the load fall out under physics.
             Joint.transform.GetChild(i).GetComponent<Rigidbody>().isKinematic = false;
@@ -46,7 +46,7 @@ public class RotateTruck : MonoBehaviour {
         // 3, finishing level 3 gives 4, and finishing level 2 changes nothing.
         if (PlayerPrefs.GetInt("OpenLevels") < 11 && PlayerPrefs.GetInt("OpenLevels") <= LevelManager.Instance.currentLevel.LevelNumber)
         {
-            PlayerPrefs.SetInt("OpenLevels", (PlayerPrefs.GetInt("OpenLevels") + 1));
+            PlayerPrefs.SetInt("OpenLevels", PlayerPrefs.GetInt("OpenLevels") + 1);
             LevelComplete.SetActive(true);
             // The ad object is found by the name "Ad Controller". timeScale 0 freezes the scene
             // behind the level-complete dialog.
