@@ -119,6 +119,7 @@ public class CustomController : MonoBehaviour
 
     void Start()
     {
+        // Resets timeScale, since a pause from an earlier scene carries over.
         Time.timeScale = 1;
         if (LevelManager.Instance.currentLevel.path == HorsePaths.path1)
         {

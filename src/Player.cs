@@ -31,12 +31,6 @@ public class Player : MonoBehaviour
     float hand2StartY;
     GoogleMobileAds.Api.BannerView bannerView; 
     GoogleMobileAds.Api.InterstitialAd interstitial;
-    void Awake()
-    {
-        // Resets timeScale, since a pause from an earlier scene carries over. Awake runs before
-        // every Start, so the info screen's pause in CustomController.Start stands.
-        Time.timeScale = 1;
-    }
     // Use this for initialization
     void Start ()
     {
